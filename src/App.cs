@@ -1,0 +1,8 @@
+namespace ComputerTouch
+{
+    using System.Windows;
+
+    public partial class App : Application
+    {
+    }
+}
