@@ -2,6 +2,7 @@ namespace ComputerTouch
 {
     using NetworkItWPF;
     using System;
+    using System.Configuration;
     using System.Windows;
     using System.Windows.Controls;
     using Phidgets.Events;
@@ -28,7 +29,7 @@ namespace ComputerTouch
         public MainWindow()
         {
             InitializeComponent();
-            this.client = new NetworkItWPF.Client(user, "server.example", 8000);
+            this.client = new NetworkItWPF.Client(user, ConfigurationManager.AppSettings["server"], 8000);
             this.inputKit.Attach += new Phidgets.Events.AttachEventHandler(this.inputKit_Attach);
             this.inputKit.open();
         }
